@@ -5,7 +5,5 @@ CREATE TABLE IF NOT EXISTS dbo.HQ_postdoc (UID varchar(50) PRIMARY KEY, DESCRIPT
 -- 分公司貼文
 CREATE TABLE IF NOT EXISTS dbo.POS_postdoc LIKE dbo.HQ_postdoc;
 -- Web.config 連線字串的帳號
-CREATE USER IF NOT EXISTS 'board'@'localhost' IDENTIFIED BY 'board';
 CREATE USER IF NOT EXISTS 'board'@'127.0.0.1' IDENTIFIED BY 'board';
-GRANT SELECT ON dbo.* TO 'board'@'localhost';
 GRANT SELECT ON dbo.* TO 'board'@'127.0.0.1';
