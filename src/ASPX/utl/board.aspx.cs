@@ -12,13 +12,13 @@ using DevExpress.Web.ASPxPanel;
 
 public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
-    private int COSNT_SUCCEED = 0;
-    private int COSNT_FAILURE = 1;
-    private string COSNT_L1 = "1";
-    private string COSNT_L2 = "2";
-    private string COSNT_L3 = "3";
-    private string CONST_STOER_HQ = "HQ";
-    private string CONST_STOER_ST = "ST";
+    private int CONST_SUCCEED = 0;
+    private int CONST_FAILURE = 1;
+    private string CONST_L1 = "1";
+    private string CONST_L2 = "2";
+    private string CONST_L3 = "3";
+    private string CONST_STORE_HQ = "HQ";
+    private string CONST_STORE_ST = "ST";
     public T FindControl<T>(string id) where T : System.Web.UI.Control
     {
         return FindControl<T>(Page, id);
@@ -78,7 +78,7 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
         //==>初始化實際貼文類別
         if (doc_id.Length > 0 && station.Length > 0)
         {
-            if(station.Equals(CONST_STOER_HQ))
+            if(station.Equals(CONST_STORE_HQ))
             {   //總公司有貼文
                 selectSql = "select DESCRIPTIONHTML,FILES from dbo.HQ_postdoc where UID=@UID";
                 files_path = System.Web.Configuration.WebConfigurationManager.AppSettings["DOCPath21"];
