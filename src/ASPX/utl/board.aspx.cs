@@ -70,7 +70,7 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
         }
 
         string description = string.Empty;
-        string FilesXML = string.Empty;
+        string FilesJSON = string.Empty;
         string doc_id = mainfunc1.ISDBNULLT(Request.QueryString["Sel"]);
         string station = mainfunc1.ISDBNULLT(Request.QueryString["Sel2"]);
         string selectSql = string.Empty;
@@ -112,7 +112,7 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
                             }
                             else if (dc.ColumnName == "FILES")
                             {   //==>附加檔
-                                FilesXML = dr[dc].ToString();
+                                FilesJSON = dr[dc].ToString();
                             }
                         }
                     }
@@ -128,16 +128,14 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
                     string FILEID5 = string.Empty;
                     string FILEPATH = string.Empty;
 		            //==> Files
-		            string ExpFILES = string.Empty;
 		            int i = 0;
 		            string objectName = string.Empty;
 		            string valueName = string.Empty;
-                    ExpFILES = FilesXML;
-                    if (ExpFILES.Length > 0)
+                    if (FilesJSON.Length > 0)
                     {
                         try
                         {
-                            var obj = JObject.Parse(ExpFILES);
+                            var obj = JObject.Parse(FilesJSON);
                             string[] names = obj.Properties().Select(item => item.Name).ToArray();
                             string[] values = obj.Properties().Select(item => item.Value.ToString()).ToArray();
                             for (i = 0; i < obj.Count; i++)
