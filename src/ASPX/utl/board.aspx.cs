@@ -118,7 +118,7 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
                     }
                 }
                 //==>將內容放入
-                ASPxMemo1.Text = description.ToString();
+                ASPxMemo1.Text = description;
                 //==>附加檔顯示
                 {
                     string FILEID1 = string.Empty;
@@ -126,7 +126,6 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
                     string FILEID3 = string.Empty;
                     string FILEID4 = string.Empty;
                     string FILEID5 = string.Empty;
-                    string FILEPATH = string.Empty;
 		            //==> Files
 		            int i = 0;
 		            string objectName = string.Empty;
@@ -164,7 +163,7 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
                                 }
                             }
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
                             FILEID1 = string.Empty;
                             FILEID2 = string.Empty;
@@ -184,7 +183,6 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
                             string FILEID = string.Empty;
                             string FILECAP = string.Empty;	//檔案顯示
                             string FILEPATH2 = string.Empty;
-                            string Tmp001 = string.Empty;
                             if (j == 0)
                             {
                                 if (FILEID1.Length > 0)
