@@ -272,18 +272,18 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
 
     protected void cbTextSize_SelectedIndexChanged(object sender, EventArgs e)
     {
-        string Tmp000 = cbTextSize.SelectedItem.Text;
-        if (Tmp000.Equals("大"))
+        string textSize = cbTextSize.SelectedItem.Text;
+        if (textSize.Equals("大"))
         {
             //==> 字體顯示大小
             ASPxMemo1.Font.Size = FontUnit.Large;
         }
-        else if (Tmp000.Equals("中"))
+        else if (textSize.Equals("中"))
         {
             //==> 字體顯示大小
             ASPxMemo1.Font.Size = FontUnit.Medium;
         }
-        else if (Tmp000.Equals("小"))
+        else if (textSize.Equals("小"))
         {
             //==> 字體顯示大小
             ASPxMemo1.Font.Size = FontUnit.Small;
