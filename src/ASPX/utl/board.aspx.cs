@@ -91,17 +91,14 @@ public partial class UTL_Board : System.Web.UI.Page, System.Web.SessionState.IRe
             //==>查詢選擇貼文
             if (selectSql.Length > 0 && files_path.Length > 0)
             {
-                System.Data.DataView ds = new System.Data.DataView();
                 SqlDataSource1.SelectCommand = selectSql; //查詢明細
                 SqlDataSource1.SelectParameters.Clear();
                 SqlDataSource1.SelectParameters.Add("UID", doc_id);
-                ds = (System.Data.DataView)SqlDataSource1.Select(System.Web.UI.DataSourceSelectArguments.Empty);
+                System.Data.DataView ds = (System.Data.DataView)SqlDataSource1.Select(System.Web.UI.DataSourceSelectArguments.Empty);
                 //==>先填入上方的內容原文
                 if (ds.Count > 0)
                 {
-                    System.Data.DataTable dt = new System.Data.DataTable();
-                    dt.Columns.Add("DESCRIPTIONHTML", typeof(System.String));
-                    dt = ds.ToTable();
+                    System.Data.DataTable dt = ds.ToTable();
                     foreach (System.Data.DataRow dr in dt.Rows)
                     {
                         foreach (System.Data.DataColumn dc in dt.Columns)
